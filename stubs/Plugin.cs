@@ -1,5 +1,6 @@
 // Stand-in for the Silverlight plug-in, the host that starts the application, raises its events
-// and runs the work queued on its dispatcher. It draws nothing: the caller plays the browser.
+// and runs the work queued on its dispatcher. An exception that escapes the application's handlers
+// goes to its UnhandledException. It draws nothing: the caller plays the browser.
 using System;
 using System.Linq;
 using System.Windows;
@@ -10,11 +11,14 @@ namespace Stubs
 {
     public static class Plugin
     {
+        private static Application started;
+
         /// <summary>
         /// Raises Startup, then Loaded on the root visual that Startup set.
         /// </summary>
         public static void Start(Application app)
         {
+            started = app;
             Call(app.RaiseStartup);
             Call(((FrameworkElement)app.RootVisual).RaiseLoaded);
         }
@@ -45,10 +49,29 @@ namespace Stubs
         /// </summary>
         private static void Call(Action handler)
         {
-            handler();
+            Guard(handler);
             while (Deployment.Current.Dispatcher.Queue.Count > 0)
             {
-                Deployment.Current.Dispatcher.Queue.Dequeue()();
+                Guard(Deployment.Current.Dispatcher.Queue.Dequeue());
+            }
+        }
+
+        /// <summary>
+        /// Hands an exception that escapes the handler to the application's UnhandledException;
+        /// where no handler marks it handled, it goes on out, as the plug-in would stop.
+        /// </summary>
+        private static void Guard(Action handler)
+        {
+            try
+            {
+                handler();
+            }
+            catch (Exception exception)
+            {
+                if (!started.RaiseUnhandledException(exception))
+                {
+                    throw;
+                }
             }
         }
     }

@@ -1,4 +1,6 @@
+using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Windows;
 using Stubs;
@@ -53,6 +55,26 @@ namespace Tests
 
             Assert.Equal(new[] { 413, 291, 380 }, categories.Select(c => c.TotalInStock));
             Assert.Equal(new[] { 89, 46, 2 }, categories.Select(c => c.TotalOnOrder));
+        }
+
+        [Fact]
+        public void AnUnhandledErrorIsReportedToTheHostingPage()
+        {
+            RadChart chart = StartChart();
+            chart.DefaultView.ChartArea.ItemToolTipOpening += (tooltip, e) => { throw new InvalidOperationException("bad \"bar\"\r\nnext"); };
+            TextWriter standardError = Console.Error;
+            StringWriter page = new StringWriter();
+            Console.SetError(page);
+            try
+            {
+                Plugin.PointAt(chart, chart.DefaultView.ChartArea.DataSeries[0][0]);
+            }
+            finally
+            {
+                Console.SetError(standardError);
+            }
+
+            Assert.Contains("throw new Error(\"Unhandled Error in Silverlight Application bad 'bar'\\nnext", page.ToString());
         }
     }
 }
