@@ -82,11 +82,11 @@ namespace _03_Binding_ToolTip
 
             // Sums YValue over every point of every series. With the single bar series this is all
             // stock, 1084 with the seed data.
-            var totalsales = dps.Sum(item => item.YValue);
+            var totalInStock = dps.Sum(item => item.YValue);
 
             // Each bar's share of that total: Kayak 413 / 1084 ≈ 0.381, shown as about 38.10 %. A
             // total of 0 makes the double division give NaN or infinity rather than throw.
-            tooltip.Content = String.Format("{0:p2}", e.DataPoint.YValue / totalsales);
+            tooltip.Content = String.Format("{0:p2}", e.DataPoint.YValue / totalInStock);
         }
 
         void ShowChartToolTip(ItemToolTip2D tooltip, ItemToolTipEventArgs e)
